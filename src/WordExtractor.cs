@@ -208,8 +208,8 @@ namespace OfficeImageExtractor
                             Metafile img = (Metafile)ClipboardAPI.ExtractImage();
                             // The number is taken before saving, so a failed save leaves a gap in
                             // the file names.
-                            string fileName = m_TemporaryFolder + "\\" + imageCount++ + "." + ImageFormat.Wmf.ToString();
-                            img.Save(fileName, ImageFormat.Wmf);
+                            string fileName = System.IO.Path.Combine(m_TemporaryFolder, imageCount++ + "." + ImageFormat.Wmf.ToString());
+                            new Bitmap(img).Save(fileName, ImageFormat.Wmf);
                             if (img != null)
                             {
                                 // Only a thumbnail is kept in memory; the full metafile remains in
@@ -236,8 +236,8 @@ namespace OfficeImageExtractor
                             oShape.Select(ref oMissing);
                             wdApp.Selection.CopyAsPicture();
                             Metafile img = (Metafile)ClipboardAPI.ExtractImage();
-                            string fileName = m_TemporaryFolder + "\\" + imageCount++ + "." + ImageFormat.Wmf.ToString();
-                            img.Save(fileName, ImageFormat.Wmf);
+                            string fileName = System.IO.Path.Combine(m_TemporaryFolder, imageCount++ + "." + ImageFormat.Wmf.ToString());
+                            new Bitmap(img).Save(fileName, ImageFormat.Wmf);
                             if (img != null)
                             {
                                 m_ImageArray.Add(OfficeImageExtractor.GetThumbnail(img));
