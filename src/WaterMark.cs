@@ -48,6 +48,7 @@ namespace OfficeImageExtractor
             // none fits, the size-1 font is used.
             for (int i = maxFontSize; i > 0; i--)
             {
+                MyFont.Dispose();
                 MyFont = new Font(fontName, i, fontStyle);
                 //To find the size of our string we use MeasureString
                 SizeF stringSize = g.MeasureString(waterMarkText, MyFont, int.MaxValue);
@@ -66,9 +67,13 @@ namespace OfficeImageExtractor
             }
             g.SmoothingMode = SmoothingMode.AntiAlias;
             g.RotateTransform((float)rotation);
-            // The graphics object draws directly onto the image passed in, and that same object is
+            // The graphics object draws directly onto the image passed in, and that same image is
             // returned.
-            g.DrawString(waterMarkText, MyFont, new SolidBrush(color), new Point((int)c, 0), format);
+            using (SolidBrush brush = new SolidBrush(color))
+                g.DrawString(waterMarkText, MyFont, brush, new Point((int)c, 0), format);
+            format.Dispose();
+            MyFont.Dispose();
+            g.Dispose();
             return image;
         }
     }

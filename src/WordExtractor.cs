@@ -107,6 +107,7 @@ namespace OfficeImageExtractor
             progressDisplay.ProgressBarMinimum = 1;
             progressDisplay.ProgressBarMaximum = 10000;
 
+            Word.Document oDoc = null;
             try
             {
                 progressDisplay.Show();
@@ -114,7 +115,6 @@ namespace OfficeImageExtractor
                 m_ImageArray.Clear();
                 int imageCount = 0;
                 
-                Word.Document oDoc = null;
                 try
                 {
                     // Opened without conversion prompts; the readonly flag and missing markers
@@ -209,12 +209,14 @@ namespace OfficeImageExtractor
                             // The number is taken before saving, so a failed save leaves a gap in
                             // the file names.
                             string fileName = System.IO.Path.Combine(m_TemporaryFolder, imageCount++ + "." + ImageFormat.Wmf.ToString());
-                            new Bitmap(img).Save(fileName, ImageFormat.Wmf);
+                            using (Bitmap bitmap = new Bitmap(img))
+                                bitmap.Save(fileName, ImageFormat.Wmf);
                             if (img != null)
                             {
                                 // Only a thumbnail is kept in memory; the full metafile remains in
                                 // the temporary folder.
                                 m_ImageArray.Add(OfficeImageExtractor.GetThumbnail(img));
+                                img.Dispose();
                                 progressDisplay.ProgressBarPerformStep();
                                 progressDisplay.Refresh();
                             }
@@ -237,10 +239,12 @@ namespace OfficeImageExtractor
                             wdApp.Selection.CopyAsPicture();
                             Metafile img = (Metafile)ClipboardAPI.ExtractImage();
                             string fileName = System.IO.Path.Combine(m_TemporaryFolder, imageCount++ + "." + ImageFormat.Wmf.ToString());
-                            new Bitmap(img).Save(fileName, ImageFormat.Wmf);
+                            using (Bitmap bitmap = new Bitmap(img))
+                                bitmap.Save(fileName, ImageFormat.Wmf);
                             if (img != null)
                             {
                                 m_ImageArray.Add(OfficeImageExtractor.GetThumbnail(img));
+                                img.Dispose();
                                 progressDisplay.ProgressBarPerformStep();
                                 progressDisplay.Refresh();
                             }
@@ -250,16 +254,19 @@ namespace OfficeImageExtractor
                     {
                     }
                 }
-                // Closing without saving keeps the source file untouched. If anything above
-                // throws, the document stays open.
-                if (oDoc != null)
-                    oDoc.Close(ref noSave, ref oMissing, ref oMissing);
             }
             catch
             {
                 // The progress window is closed before the error is passed to the caller.
                 progressDisplay.Close();
                 throw;
+            }
+            finally
+            {
+                // Closing without saving keeps the source file untouched, also when anything above
+                // throws.
+                if (oDoc != null)
+                    oDoc.Close(ref noSave, ref oMissing, ref oMissing);
             }
             progressDisplay.Close();
             return (Image[])m_ImageArray.ToArray(typeof(Image));
