@@ -51,7 +51,7 @@ namespace OfficeImageExtractor
             // instance is always started.
             if (wdApp == null)
             {
-                wdApp = new Microsoft.Office.Interop.Word.ApplicationClass();
+                wdApp = new Word.ApplicationClass();
             }
             wdApp.Visible = false;
             // The list is cleared at the start of each extraction, so it only holds thumbnails of
@@ -126,14 +126,14 @@ namespace OfficeImageExtractor
                                 ref oMissing, ref oMissing, ref oMissing,
                                 ref oMissing, ref oMissing);
                 }
-                catch (System.Runtime.InteropServices.COMException comEx)
+                catch (COMException comEx)
                 {
                     // This COM error on open is treated as a lost Word instance: a new one is
                     // started and the open is tried once more. Any other COM error is passed up.
                     if (comEx.ErrorCode == -2147023174)
                     {
                         // The previous instance is replaced here without being quit or released.
-                        wdApp = new Microsoft.Office.Interop.Word.ApplicationClass();
+                        wdApp = new Word.ApplicationClass();
                         oDoc = wdApp.Documents.Open(ref filename, ref oConvert,
                             ref oReadOnly, ref oMissing, ref oMissing,
                             ref oMissing, ref oMissing, ref oMissing,
